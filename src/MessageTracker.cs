@@ -46,6 +46,8 @@ public class MessageTracker : MonoBehaviour
     public bool thirtynine;
     public bool fourty;
 
+    private bool avidReader;
+
     // Start is called before the first frame update
     void Start()
     {
@@ -57,9 +59,12 @@ public class MessageTracker : MonoBehaviour
     {
         if (one && two && three && four && five && six && seven && eight && nine && ten && eleven && twelve && thirteen && fourteen && fifteen && sixteen && seventeen && eighteen && nineteen && twenty && twentyone && twentytwo && twentythree && twentyfour && twentyfive && twentysix && twentyseven && twentyeight && twentynine && thirty && thirtyone && thirtytwo && thirtythree && thirtyfour && thirtyfive && thirtysix && thirtyseven && thirtyeight && thirtynine && fourty)
         {
-            // Runs every frame while every flag is set, so AchievementUnlocked is called again on
-            // each frame.
-            AllAchievements.control.AchievementUnlocked("AVID READER");
+            if (!avidReader)
+            {
+                avidReader = true;
+                AllAchievements.control.popUp = true;
+                AllAchievements.control.AchievementUnlocked("AVID READER");
+            }
         }
     }
 }

@@ -30,7 +30,7 @@ public class SetTheFunk : MonoBehaviour
                 // Assigning sharedMaterial every frame changes the asset used by all renderers
                 // that share it.
                 rend.sharedMaterial = materials.GetComponent<MaterialManager>().funk;
-                if (gameObject.tag == "PlayerTexture")
+                if (gameObject.tag == "PlayerTex")
                 {
                     if (GetComponent<TextureScroll>().playerNum == 1)
                     {

@@ -24,6 +24,8 @@ public class SideboardMessages : MonoBehaviour
 
 	private bool textChanged;
 
+	private MessageTracker tracker;
+
     // Use this for initialization
     void Start()
     {
@@ -31,6 +33,8 @@ public class SideboardMessages : MonoBehaviour
 		// The controller is fetched once here, and every command below is added to it. Update
 		// assumes Start has already run.
 		controller = dotMatrix.GetController();
+
+		tracker = GetComponent<MessageTracker>();
 
 		// This is the default scroll speed for text commands that don't set their own speed.
 		controller.DefaultSpeedDotsPerSecond = 20f;
@@ -93,6 +97,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 1)
 		{
 
+			tracker.one = true;
+
 			text = "KEEP GOING";
 
 			controller.AddCommand(new TextCommand(text));
@@ -103,6 +109,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 2)
 		{
+
+			tracker.two = true;
 
 			text = "FRUIT YUM";
 
@@ -115,6 +123,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 3)
 		{
 
+			tracker.three = true;
+
 			text = "BOMBS BAD";
 
 			controller.AddCommand(new TextCommand(text));
@@ -125,6 +135,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 4)
 		{
+
+			tracker.four = true;
 
 			text = "I HOPE";
 
@@ -142,6 +154,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 5)
 		{
+
+			tracker.five = true;
 
 			text = "SWEAT IS";
 
@@ -166,6 +180,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 6)
 		{
 
+			tracker.six = true;
+
 			text = "YOU COULD";
 
 			controller.AddCommand(new TextCommand(text));
@@ -183,6 +199,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 7)
 		{
 
+			tracker.seven = true;
+
 			text = "GOTTA FAST";
 
 			controller.AddCommand(new TextCommand(text));
@@ -193,6 +211,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 8)
 		{
+
+			tracker.eight = true;
 
 			text = "MUST EARN";
 
@@ -211,6 +231,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 9)
 		{
 
+			tracker.nine = true;
+
 			text = "TRUST US";
 
 			controller.AddCommand(new TextCommand(text));
@@ -221,6 +243,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 10)
 		{
+
+			tracker.ten = true;
 
 			text = "WATCH OUT";
 
@@ -239,6 +263,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 11)
 		{
 
+			tracker.eleven = true;
+
 			text = "HOW FAR";
 
 			controller.AddCommand(new TextCommand(text));
@@ -256,6 +282,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 12)
 		{
 
+			tracker.twelve = true;
+
 			text = "DANCE FOOL";
 
 			controller.AddCommand(new TextCommand(text));
@@ -267,6 +295,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 13)
 		{
 
+			tracker.thirteen = true;
+
 			text = "BOOOOOO";
 
 			controller.AddCommand(new TextCommand(text));
@@ -277,6 +307,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 14)
 		{
+
+			tracker.fourteen = true;
 
 			text = "YOU ARE";
 
@@ -307,6 +339,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 15)
 		{
 
+			tracker.fifteen = true;
+
 			text = "THIS HAS";
 
 			controller.AddCommand(new TextCommand(text));
@@ -336,6 +370,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 16)
 		{
 
+			tracker.sixteen = true;
+
 			text = "DATA GOOD";
 
 			controller.AddCommand(new TextCommand(text));
@@ -346,6 +382,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 17)
 		{
+
+			tracker.seventeen = true;
 
 			text = "SAME COLOR";
 
@@ -363,6 +401,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 18)
 		{
+
+			tracker.eighteen = true;
 
 			text = "YOU ARE";
 
@@ -389,6 +429,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 19)
 		{
 
+			tracker.nineteen = true;
+
 			text = "WE THOUGHT";
 
 			controller.AddCommand(new TextCommand(text));
@@ -411,6 +453,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 20)
 		{
+
+			tracker.twenty = true;
 
 			text = "WE SHOULD";
 
@@ -435,6 +479,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 21)
 		{
 
+			tracker.twentyone = true;
+
 			text = "MORE ENERGY";
 
 			controller.AddCommand(new TextCommand(text));
@@ -445,6 +491,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 22)
 		{
+
+			tracker.twentytwo = true;
 
 			text = "LIFE GOOD";
 
@@ -457,6 +505,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 23)
 		{
 
+			tracker.twentythree = true;
+
 			text = "WORK IT";
 
 			controller.AddCommand(new TextCommand(text));
@@ -467,6 +517,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 24)
 		{
+
+			tracker.twentyfour = true;
 
 			text = "WE GIVE";
 
@@ -485,6 +537,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 25)
 		{
 
+			tracker.twentyfive = true;
+
 			text = "CANT HIDE";
 
 			controller.AddCommand(new TextCommand(text));
@@ -495,6 +549,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 26)
 		{
+
+			tracker.twentysix = true;
 
 			text = "DONT WORRY";
 
@@ -519,6 +575,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 27)
 		{
 
+			tracker.twentyseven = true;
+
 			text = "OUCHIES";
 
 			controller.AddCommand(new TextCommand(text));
@@ -530,6 +588,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 28)
 		{
 
+			tracker.twentyeight = true;
+
 			text = "BZZZZZRT";
 
 			controller.AddCommand(new TextCommand(text));
@@ -540,6 +600,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 29)
 		{
+
+			tracker.twentynine = true;
 
 			text = "DONT GO";
 
@@ -564,6 +626,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 30)
 		{
 
+			tracker.thirty = true;
+
 			text = "YOU ARE";
 
 			controller.AddCommand(new TextCommand(text));
@@ -581,6 +645,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 31)
 		{
 
+			tracker.thirtyone = true;
+
 			text = "CARBS";
 
 			controller.AddCommand(new TextCommand(text));
@@ -591,6 +657,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 32)
 		{
+
+			tracker.thirtytwo = true;
 
 			text = "HI MOM";
 
@@ -603,6 +671,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 33)
 		{
 
+			tracker.thirtythree = true;
+
 			text = "RUN";
 
 			controller.AddCommand(new TextCommand(text));
@@ -613,6 +683,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 34)
 		{
+
+			tracker.thirtyfour = true;
 
 			text = "YOU ARE";
 
@@ -631,6 +703,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 35)
 		{
 
+			tracker.thirtyfive = true;
+
 			text = "YAAAAAY";
 
 			controller.AddCommand(new TextCommand(text));
@@ -642,6 +716,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 36)
 		{
 
+			tracker.thirtysix = true;
+
 			text = "EAT IT";
 
 			controller.AddCommand(new TextCommand(text));
@@ -652,6 +728,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 37)
 		{
+
+			tracker.thirtyseven = true;
 
 			text = "REMEMBER";
 
@@ -670,6 +748,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 38)
 		{
 
+			tracker.thirtyeight = true;
+
 			text = "THERE IS";
 
 			controller.AddCommand(new TextCommand(text));
@@ -687,6 +767,8 @@ public class SideboardMessages : MonoBehaviour
 		if (saying == 39)
 		{
 
+			tracker.thirtynine = true;
+
 			text = "NO JUICE";
 
 			controller.AddCommand(new TextCommand(text));
@@ -697,6 +779,8 @@ public class SideboardMessages : MonoBehaviour
 
 		if (saying == 40)
 		{
+
+			tracker.fourty = true;
 
 			text = "SHARKS";
 

@@ -17,6 +17,7 @@ namespace YAProgressBar
 
         // A button without a child Text throws here.
         controls[i].button.GetComponentInChildren<Text>().text = controls[i].buttonName;
+        controls[i].button.onClick.AddListener(() => LoadScene(k));
       }
     }
 
@@ -31,7 +32,7 @@ namespace YAProgressBar
     [System.Serializable]
     private class ButtonScene
     {
-      public Button button;
+      public UnityEngine.UI.Button button;
       public string sceneName;
       public string buttonName;
     }
