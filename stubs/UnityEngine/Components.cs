@@ -88,6 +88,10 @@ namespace UnityEngine
     {
     }
 
+    public class AudioClip : Object
+    {
+    }
+
     public class Material : Object
     {
         private readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
@@ -196,6 +200,7 @@ namespace UnityEngine
     /// </summary>
     public class AudioSource : Behaviour
     {
+        public AudioClip clip;
         public bool isPlaying;
         public bool mute;
         public float volume = 1f;

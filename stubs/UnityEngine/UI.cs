@@ -52,7 +52,7 @@ namespace UnityEngine.SceneManagement
     public static class SceneManager
     {
         /// <summary>
-        /// The scene is swapped at the end of the current frame.
+        /// The scene is swapped at the start of the next frame.
         /// </summary>
         public static void LoadScene(string sceneName) => Engine.RequestScene(sceneName);
     }
