@@ -87,6 +87,8 @@ namespace UnityEngine
 
         public T AddComponent<T>() where T : Component => (T)Engine.Attach(this, typeof(T));
 
+        public static GameObject Find(string name) => Engine.Scene.FirstOrDefault(go => go.name == name);
+
         public static GameObject FindWithTag(string tag) => Engine.Scene.FirstOrDefault(go => go.tag == tag);
 
         public static GameObject[] FindGameObjectsWithTag(string tag) => Engine.Scene.Where(go => go.tag == tag).ToArray();
