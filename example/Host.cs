@@ -143,7 +143,7 @@ public partial class Host
         GameObject player = GameObject.FindWithTag("Player");
         ScoreUpdater score = GameObject.FindWithTag("ScoreCheck").GetComponent<ScoreUpdater>();
         SkyChanger sky = GameObject.FindWithTag("LevelManager").GetComponent<SkyChanger>();
-        PowerupText power = Object.FindObjectsOfType(typeof(PowerupText)).Cast<PowerupText>().FirstOrDefault();
+        PowerupText power = Object.FindObjectsOfType(typeof(PowerupText)).Cast<PowerupText>().First();
         MusicControl music = MusicControl.control;
         if (player == null) yield return "dead, high score " + AllAchievements.control.highScore;
         else
@@ -154,7 +154,7 @@ public partial class Host
         yield return "life " + AllAchievements.control.livesLived;
         yield return "board \"" + scoreBoard.text.Replace("\n", "") + "\"";
         yield return "side \"" + sideboard.text + "\"";
-        yield return "power " + (power != null && power.textObject.activeSelf ? power.text.text : "-");
+        yield return "power " + (power.textObject.activeSelf ? power.text.text : "-");
         yield return string.Format(CultureInfo.InvariantCulture, "burst {0:0.000}{1} heavy {2:0.000}{3}",
             score.burstMeter, score.burst ? " BURST!" : "", score.depressionMeter, score.depression ? " HEAVY!" : "");
         int stage = new[] { sky.change1, sky.change2, sky.change3, sky.change4 }.Count(c => c);

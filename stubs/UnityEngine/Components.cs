@@ -113,7 +113,6 @@ namespace UnityEngine
         }
 
         public void SetTexture(string property, Texture texture) => textures[property] = texture;
-        public Texture GetTexture(string property) => textures.GetValueOrDefault(property);
         public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
         public Vector2 GetTextureOffset(string property) => offsets.GetValueOrDefault(property);
         public void SetFloat(string property, float value) => floats[property] = value;
@@ -169,18 +168,21 @@ namespace UnityEngine
         public Color color = Color.white;
     }
 
+    /// <summary>
+    /// Nothing is drawn, so the line's points and the particles are not kept.
+    /// </summary>
     public class LineRenderer : Renderer
     {
-        private readonly Vector3[] positions = new Vector3[2];
-
-        public void SetPosition(int index, Vector3 position) => positions[index] = position;
+        public void SetPosition(int index, Vector3 position)
+        {
+        }
     }
 
     public class ParticleSystem : Component
     {
-        public int plays;
-
-        public void Play() => plays++;
+        public void Play()
+        {
+        }
     }
 
     public class Animator : Behaviour
