@@ -278,6 +278,9 @@ public class JobTests
         Assert.True(MusicControl.control.mainMusic.mute);
         play.Run("music");
         Assert.False(MusicControl.control.mainMusic.mute);
+        Play.Get<LevelManager>("LevelManager").LoadLevel(Host.GameScene);
+        MusicControl.control.mainMusic.Stop();
+        Assert.Contains("music main", play.Run("wait 1"));
     }
 
     [Fact]
