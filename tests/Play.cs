@@ -17,10 +17,12 @@ internal sealed class Play
 
     public Play(string scene = Host.GameScene, string dir = null, int seed = 1)
     {
-        this.dir = dir ?? Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"))).FullName;
+        this.dir = dir ?? NewDir();
         UnityEngine.Random.InitState(seed);
         host = new Host(this.dir, scene);
     }
+
+    public static string NewDir() => Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "runner-tests", Guid.NewGuid().ToString("N"))).FullName;
 
     public string Run(string command) => host.Run(command);
 

@@ -221,7 +221,7 @@ public class RuleTests
     [Fact]
     public void AMalformedSaveCountsAsNoSaveAndPauseSavesOncePerResume()
     {
-        string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "runner-tests", System.Guid.NewGuid().ToString("N"))).FullName;
+        string dir = Play.NewDir();
         string save = Path.Combine(dir, "playerInfo.dat");
         File.WriteAllText(save, "{not json");
         Play play = new Play(dir: dir);
