@@ -155,6 +155,8 @@ public partial class Host
         yield return "board \"" + scoreBoard.text.Replace("\n", "") + "\"";
         yield return "side \"" + sideboard.text + "\"";
         yield return "power " + (power.textObject.activeSelf ? power.text.text : "-");
+        Transform icons = Object.FindObjectsOfType(typeof(FruitIconReset)).Cast<FruitIconReset>().First().transform;
+        yield return "fruit " + string.Join(" ", Enumerable.Range(0, icons.childCount).Select(lane => (lane + 1) + ":" + Shown(icons.GetChild(lane)).Count()));
         yield return string.Format(CultureInfo.InvariantCulture, "burst {0:0.000}{1} heavy {2:0.000}{3}",
             score.burstMeter, score.burst ? " BURST!" : "", score.depressionMeter, score.depression ? " HEAVY!" : "");
         int stage = new[] { sky.change1, sky.change2, sky.change3, sky.change4 }.Count(c => c);
@@ -163,8 +165,24 @@ public partial class Host
         yield return "music " + (track == null ? "none" : track.clip.name) + (music.musicOn ? "" : " (muted)");
         yield return "popups " + Listed(popups);
         popups.Clear();
+        LevelManager level = sky.GetComponent<LevelManager>();
+        if (level.achievements.activeInHierarchy)
+        {
+            List<string> unlocked = Shown(level.achievements.transform.GetChild(0).GetChild(0))
+                .Where(row => row.GetComponent<Text>().color.Equals(row.GetComponent<UnlockingText>().unlockedColor))
+                .Select(row => row.GetComponent<Text>().text).ToList();
+            yield return "achievements: " + (unlocked.Count == 0 ? "none" : string.Join(", ", unlocked));
+        }
+        if (level.leaderboardz.activeInHierarchy) yield return "leaderboard";
+        if (level.howTo.activeInHierarchy) yield return "how to";
         if (buttons["restart"].gameObject.activeInHierarchy) yield return "RESTART";
     }
+
+    /// <summary>
+    /// The children of a transform that are shown.
+    /// </summary>
+    private static IEnumerable<Transform> Shown(Transform parent)
+        => Enumerable.Range(0, parent.childCount).Select(parent.GetChild).Where(child => child.gameObject.activeSelf);
 
     private static string Listed(List<string> items) => items.Count == 0 ? "-" : string.Join(", ", items);
 }

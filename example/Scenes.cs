@@ -182,6 +182,20 @@ public partial class Host
         Add<PlayerTexture>(swatch);
     }
 
+    /// <summary>
+    /// The rows of the achievement list, in the child order that AllAchievements.PopulateAchievements uses.
+    /// </summary>
+    private static readonly string[] AchievementNames =
+    {
+        "JUST STARTING OUT", "WARMING UP", "GOT THE HANG OF IT", "HITTING A GROOVE", "PRETTY GOOD",
+        "IMPRESSIVE", "AMAZING", "UNBELIEVABLE", "MILLIONAIRE", "OOPS", "SHARK ATTACK", "WHICH WAY IS LEFT?",
+        "CHUMP CHANGE", "DOWN THE DRAIN", "RULE BREAKER", "BIG LOSER", "FISH FOOD", "GET FUNKY",
+        "BACK-UP DANCERS", "SHARK CHARMER", "POOR BOMB", "DAMAGE CONTROL", "CAPITALIZE", "SCENIC",
+        "TRAVELER", "LONG ROAD", "ASTRONAUT", "HESITANT", "IMPROVEMENT", "SHAKE IT OFF", "CONCENTRATE!",
+        "KEEP GOING!", "SURVIVOR", "DELICIOUS", "GLUTTONOUS", "INSATIABLE", "FAVORITE COLOR", "DEDICATION",
+        "MEDALIST", "THANK YOU",
+    };
+
     private void BuildCanvas(LevelManager level)
     {
         GameObject canvas = Make("Canvas", "Screen");
@@ -194,10 +208,10 @@ public partial class Host
 
         GameObject achievements = Make("Achievements Panel", "Achievements", canvas);
         GameObject list = Make("List", parent: Make("Scroll", parent: achievements));
-        for (int i = 0; i < 40; i++)
+        for (int i = 0; i < AchievementNames.Length; i++)
         {
             GameObject row = Make("Row " + (i + 1), parent: list);
-            Add<Text>(row, t => t.color = new Color(0.5f, 0.5f, 0.5f));
+            Add<Text>(row, t => { t.text = AchievementNames[i]; t.color = new Color(0.5f, 0.5f, 0.5f); });
             Add<UnlockingText>(row);
         }
         Clickable(Make("Close", parent: achievements), "close achievements", level.CloseAchievements);

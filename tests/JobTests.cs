@@ -216,10 +216,7 @@ public class JobTests
         Assert.NotNull(GameObject.Find("Achievement Notification"));
         play.Run("wait 130");
         Assert.Null(GameObject.Find("Achievement Notification"));
-        play.Run("achievements");
-        Transform rows = GameObject.FindWithTag("Achievements").transform.GetChild(0).GetChild(0);
-        Assert.Equal(Color.white, rows.GetChild(39).GetComponent<Text>().color);
-        Assert.NotEqual(Color.white, rows.GetChild(9).GetComponent<Text>().color);
+        Assert.Contains("| achievements: THANK YOU |", play.Run("achievements"));
         play.Run("quit");
 
         Play again = new Play(dir: play.dir);
