@@ -66,8 +66,10 @@ public class PowerupText : MonoBehaviour
 
             if (player.GetComponent<PlayerCollision>().powerUp == false)
             {
-                // Back to 100 so the next power-up grows from the same size.
+                // Back to 100 and fully shown, so the next power-up grows from the same size and
+                // can be read.
                 text.fontSize = 100;
+                text.CrossFadeAlpha(1f, 0f, false);
                 textObject.SetActive(false);
             }
         }

@@ -26,6 +26,11 @@ public class SetTheFunk : MonoBehaviour
         {
             if (player.GetComponent<PlayerCollision>().dance)
             {
+                // The model's copy made by rend.material last frame is released before the next.
+                if (change && gameObject.tag == "PlayerTex")
+                {
+                    Destroy(rend.sharedMaterial);
+                }
                 change = true;
                 // Assigning sharedMaterial every frame changes the asset used by all renderers
                 // that share it.
@@ -67,6 +72,10 @@ public class SetTheFunk : MonoBehaviour
                 // material alone otherwise.
                 if (change)
                 {
+                    if (gameObject.tag == "PlayerTex")
+                    {
+                        Destroy(rend.sharedMaterial);
+                    }
                     rend.sharedMaterial = materials.GetComponent<MaterialManager>().player;
                     change = false;
                 }

@@ -54,22 +54,37 @@ public class SideboardMessages : MonoBehaviour
 		if (player != null)
 		{
 
-			// This runs every frame. While dance stays true, a new "DANCE!" text command is added
-			// on every frame, not just once.
+			// The "DANCE!" cue is added once when dancing starts, in place of whatever the board
+			// still had queued.
 			if (player.GetComponent<PlayerCollision>().dance)
 			{
 
-				text = "DANCE!";
+				if (!textChanged)
+				{
 
-				controller.AddCommand(new TextCommand(text));
+					textChanged = true;
+
+					text = "DANCE!";
+
+					controller.ClearCommands();
+
+					controller.AddCommand(new TextCommand(text));
+
+				}
 
 			}
 			else
 			{
 
-				// Outside dancing, a slogan roll happens on every frame, so a slogan is queued on
-				// any frame where the roll lands on one of the cases.
-				WhatShouldIsay();
+				textChanged = false;
+
+				// Outside dancing, a new slogan is rolled once the board has said the last one.
+				if (controller.IsIdle)
+				{
+
+					WhatShouldIsay();
+
+				}
 
 			}
 
@@ -90,8 +105,8 @@ public class SideboardMessages : MonoBehaviour
 		text = string.Empty;
 
 		// The integer overload of Random.Range excludes the upper bound, so the result is 1 to 40
-		// inclusive. Every value matches exactly one case below, which means each frame's roll
-		// queues exactly one slogan.
+		// inclusive. Every value matches exactly one case below, which means each roll queues
+		// exactly one slogan.
 		int saying = Random.Range(1, 41);
 
 		if (saying == 1)

@@ -1,5 +1,6 @@
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using Leguar.DotMatrix;
 using UnityEngine;
 using UnityEngine.UI;
@@ -128,6 +129,8 @@ public class JobTests
         Assert.Contains("power -", play.Run("wait 610"));
         Assert.False(player.powerUp || player.laneSpeed || player.laneSlow || player.mirror || player.small);
         Assert.Null(GameObject.FindWithTag(clock));
+        play.Fruit(3, power: true);
+        Assert.Equal(1f, Object.FindObjectsOfType(typeof(PowerupText)).Cast<PowerupText>().Single().text.targetAlpha);
     }
 
     [Fact]
@@ -150,11 +153,14 @@ public class JobTests
         Assert.Equal(8.8f, shark.transform.position.y, 3);
         Assert.True(Play.PlayerObject.GetComponent<Animator>().GetBool("funk"));
         Material funk = Play.Materials.funk;
-        play.Run("wait 30");
+        Assert.Contains("side \"DANCE!\"", play.Run("wait 30"));
+        Assert.True(play.host.sideboard.IsIdle);
         Assert.NotSame(funk, Play.Materials.funk);
 
+        Material copy = Play.Get<Renderer>("PlayerTex").sharedMaterial;
         GameObject bomb = play.Place(Play.Spawner.bomb);
         status = play.Run("wait 1");
+        Assert.True(copy == null);
         Assert.Contains("POOR BOMB", status);
         Assert.Contains("dancing", status);
         Assert.True(bomb.GetComponent<Travel>().blow);
@@ -306,13 +312,16 @@ public class JobTests
     }
 
     [Fact]
-    public void TheSideboardSayingAllFortySlogansUnlocksAvidReaderOnce()
+    public void TheSideboardSaysOneSloganAtATimeAndAllFortyUnlockAvidReaderOnce()
     {
         Play play = new Play();
         MessageTracker tracker = Object.FindObjectsOfType(typeof(MessageTracker)).Cast<MessageTracker>().Single();
-        Assert.False(tracker.fourty);
+        FieldInfo[] flags = typeof(MessageTracker).GetFields();
         play.host.Frames(600);
-        Assert.True(tracker.one && tracker.twenty && tracker.fourty);
+        Assert.InRange(flags.Count(flag => (bool)flag.GetValue(tracker)), 1, 3);
+        foreach (FieldInfo flag in flags.Where(flag => flag.Name != "fourty")) flag.SetValue(tracker, true);
+        for (int frame = 0; frame < 100000 && !tracker.fourty; frame++) play.host.Frames(1);
+        play.host.Frames(1);
         Assert.Equal(1, Play.Count(play.host.Status(), "AVID READER"));
     }
 

@@ -46,7 +46,21 @@ namespace Leguar.DotMatrix
 
         public string text { get; private set; } = string.Empty;
 
+        /// <summary>
+        /// True once every queued command has run and the last pause is over.
+        /// </summary>
+        public bool IsIdle => queue.Count == 0 && paused <= 0f;
+
         public void AddCommand(Command command) => queue.Enqueue(command);
+
+        /// <summary>
+        /// Drops the queued commands and ends a running pause; the text on the board stays.
+        /// </summary>
+        public void ClearCommands()
+        {
+            queue.Clear();
+            paused = 0f;
+        }
 
         internal void Run(float deltaTime)
         {
