@@ -82,7 +82,8 @@ public class CameraFlip : MonoBehaviour {
 				mirrorCam = true;
 			} else if (!GameObject.FindWithTag("Player").GetComponent<PlayerCollision>().mirror) {
 				mirrorCam = false;
-				mainCam = true;
+				// Left to the small check below while shrunk, so the main view does not run too.
+				mainCam = !GameObject.FindWithTag("Player").GetComponent<PlayerCollision>().small;
 			}
 
 				// Main Camera Mode for 4 by 3

@@ -9,15 +9,13 @@ public class Fader : MonoBehaviour {
 
     // Start is called before the first frame update
     void Start() {
-
+        // Starts a one-second fade to transparent, once.
+        if (mImage != null) mImage.CrossFadeAlpha(0f, 1f, false);
+        if (mText != null) mText.CrossFadeAlpha(0f, 1f, false);
     }
 
     // Update is called once per frame
     void Update() {
-        // Starts a one-second fade to transparent; it is called again each frame.
-        if (mImage != null) mImage.CrossFadeAlpha(0f, 1f, false);
-        if (mText != null) mText.CrossFadeAlpha(0f, 1f, false);
-
         // Only the achievement pop-up is removed, two seconds after it appears.
         if (this.gameObject.name == "Achievement Notification") {
             time += Time.deltaTime;

@@ -152,6 +152,9 @@ public class MaterialManager : MonoBehaviour
             btw = false;
             wtp = false;
             ptb = true;
+            changeBTW = false;
+            changeWTP = false;
+            changePTB = false;
         }
     }
 

@@ -14,7 +14,7 @@ public class MeterColor : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        mRend = GetComponent<Renderer>().materials;
+        mRend = GetComponent<Renderer>().sharedMaterials;
 
         main = GameObject.FindWithTag("MaterialManager").GetComponent<MaterialManager>().main;
         secondary = GameObject.FindWithTag("MaterialManager").GetComponent<MaterialManager>().secondary;

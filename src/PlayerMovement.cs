@@ -118,11 +118,13 @@ public class PlayerMovement : MonoBehaviour
                 if (touchStart < Screen.width / 2 && !cantMoveLeft)
                 {
                     crrunning = true;
+                    StopAllCoroutines();
                     StartCoroutine(MoveLeft());
                 }
                 else if (touchStart > Screen.width / 2 && !cantMoveRight)
                 {
                     crrunning = true;
+                    StopAllCoroutines();
                     StartCoroutine(MoveRight());
                 }
             }
@@ -131,9 +133,10 @@ public class PlayerMovement : MonoBehaviour
             {
                 crrunning = true;
 
-                // Setting newInput ends any running lerp early, so the new move starts from the
-                // current position.
+                // Any running lerp is stopped, so the new move starts from the current position
+                // and the two do not fight over it.
                 newInput = true;
+                StopAllCoroutines();
                 StartCoroutine(MoveLeft());
             }
 
@@ -142,6 +145,7 @@ public class PlayerMovement : MonoBehaviour
                 crrunning = true;
 
                 newInput = true;
+                StopAllCoroutines();
                 StartCoroutine(MoveRight());
             }
 

@@ -250,6 +250,14 @@ public class SpawnManager : MonoBehaviour
     }
 
     /// <summary>
+    /// Whether z holds a locked lane, so a re-roll that lands on any locked lane rolls again.
+    /// </summary>
+    private bool LaneLocked()
+    {
+        return (z == 0f && lock1) || (z == 2.185f && lock2) || (z == 4.37f && lock3) || (z == 6.555f && lock4) || (z == 8.74f && lock5);
+    }
+
+    /// <summary>
     /// Sets z to a random lane that is not locked. When oneLane is set, any of the five lanes may
     /// be picked, locks included. If all five lanes are locked and oneLane is off, the while loop
     /// never ends.
@@ -423,7 +431,7 @@ public class SpawnManager : MonoBehaviour
         // In oneLane mode, RandomZ can return a locked lane, so re-roll until the lane is free.
         if (lane == 0 && z == 0f && lock1)
         {
-            while (z == 0f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -431,7 +439,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 2.185f && lock2)
         {
-            while (z == 2.185f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -439,7 +447,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 4.37f && lock3)
         {
-            while (z == 4.37f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -447,7 +455,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 6.555f && lock4)
         {
-            while (z == 6.555f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -455,7 +463,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 8.74f && lock5)
         {
-            while (z == 8.74f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -642,7 +650,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 0f && lock1)
         {
-            while (z == 0f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -650,7 +658,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 2.185f && lock2)
         {
-            while (z == 2.185f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -658,7 +666,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 4.37f && lock3)
         {
-            while (z == 4.37f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -666,7 +674,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 6.555f && lock4)
         {
-            while (z == 6.555f)
+            while (LaneLocked())
             {
                 RandomZ();
             }
@@ -674,7 +682,7 @@ public class SpawnManager : MonoBehaviour
 
         if (lane == 0 && z == 8.74f && lock5)
         {
-            while (z == 8.74f)
+            while (LaneLocked())
             {
                 RandomZ();
             }

@@ -107,6 +107,8 @@ namespace VRStandardAssets.ShootingGallery
             // The ray for where the bullet goes.
             if (Physics.Raycast(m_GunEnd.position, m_GunEnd.forward, out hit, 1000f))
             {
+                // The line stops where the shot hits.
+                lineLength = Vector3.Distance(m_GunEnd.position, hit.point);
 
                 // GetComponent looks only on the hit transform, so a blocker without
                 // ShootingTarget absorbs the shot.
